@@ -20,7 +20,7 @@ public class BackdropMotor : MonoBehaviour
     /// <summary> // UnitPlane
     /// itsUnitPlaneUtil - UnitPlaneUtil. 
     /// </summary>
-    UnitPlaneUtil itsUnitPlaneUtil;
+    PlaneToSquare itsUnitPlaneUtil;
 
 
 
@@ -36,7 +36,7 @@ public class BackdropMotor : MonoBehaviour
     /// </summary>
     public virtual void  Start()
 {
-	itsUnitPlaneUtil = gameObject.GetComponent<UnitPlaneUtil>();
+	itsUnitPlaneUtil = gameObject.GetComponent<PlaneToSquare>();
 	// Random start phase in [0, 1] so several planes need not scroll in step.
 	itsOffset = UnityEngine.Random.Range(0, 1.0f);
 }
