@@ -131,7 +131,7 @@ public class RoundTests : SceneTest
         Run("wait 0.1");
         var theTrunk = theBoss.transform.Find("Trunk");
         Assert.Equal(5, theTrunk.childCount);
-        var theTentacle = theTrunk.GetChild(2);
+        var theTentacle = theTrunk.Find("Tentacle1");
         var theSwing = theTentacle.localPosition.y;
         Run("wait 0.2");
         Assert.NotEqual(theSwing, theTentacle.localPosition.y);

@@ -140,7 +140,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool playOnAwake;
-        public float volume = 1;
         double itsPlayingUntil = -1;
 
         /// <summary>True until the clip's length has passed since it was played.</summary>
@@ -162,7 +161,6 @@ namespace UnityEngine
             var theSource = (AudioSource)source;
             clip = theSource.clip;
             playOnAwake = theSource.playOnAwake;
-            volume = theSource.volume;
         }
     }
 

@@ -14,11 +14,9 @@ namespace UnityEngine
     public class GUIStyle
     {
         public string name = "";
-        public int characterWidth = 10;
-        public int lineHeight = 20;
 
-        /// <summary>A plain width per character, one line high.</summary>
-        public Vector2 CalcSize(GUIContent content) => new Vector2(characterWidth * (content.text ?? "").Length, lineHeight);
+        /// <summary>A plain width per character (10 pixels), one line (20 pixels) high.</summary>
+        public Vector2 CalcSize(GUIContent content) => new Vector2(10 * (content.text ?? "").Length, 20);
     }
 
     /// <summary>One thing drawn in a frame: label, texture or slider, its screen rect and what it shows.</summary>

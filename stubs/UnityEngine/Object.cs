@@ -46,8 +46,6 @@ namespace UnityEngine
                 ? theObjects.Cast<Object>().ToArray()
                 : theObjects.SelectMany(o => o.components).Where(type.IsInstanceOfType).Cast<Object>().ToArray();
         }
-
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
@@ -58,9 +56,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
         public Transform transform { get; }
-        public GameObject gameObject => this;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -145,10 +140,7 @@ namespace UnityEngine
         internal virtual void OnWake() { }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -203,7 +195,6 @@ namespace UnityEngine
         }
 
         public int childCount => itsChildren.Count;
-        public Transform GetChild(int index) => itsChildren[index];
         internal IEnumerable<Transform> Children => itsChildren.ToArray();
 
         /// <summary>A child of that name, inactive ones too.</summary>

@@ -9,7 +9,6 @@ namespace UnityEngine
     /// <summary>A box of a set size around its object's position.</summary>
     public class Collider : Component
     {
-        public bool enabled = true;
         public Vector3 size = Vector3.one;
 
         internal Vector3 Min => transform.position - size * 0.5f;
@@ -43,11 +42,7 @@ namespace UnityEngine
             return theEnter;
         }
 
-        internal override void CopySettings(Component source)
-        {
-            enabled = ((Collider)source).enabled;
-            size = ((Collider)source).size;
-        }
+        internal override void CopySettings(Component source) => size = ((Collider)source).size;
     }
 
     /// <summary>Marks a body: trigger messages go out only for pairs where one side has one.</summary>
@@ -68,7 +63,7 @@ namespace UnityEngine
         }
 
         static Collider[] Active(IEnumerable<GameObject> objects) =>
-            objects.SelectMany(o => o.components.OfType<Collider>()).Where(c => c.enabled && !c.removed).ToArray();
+            objects.SelectMany(o => o.components.OfType<Collider>()).Where(c => !c.removed).ToArray();
 
         /// <summary>Particles move, age and hit colliders; then pairs that start to overlap get OnTriggerEnter.</summary>
         internal static void Simulate(GameObject[] activeObjects)
@@ -107,7 +102,7 @@ namespace UnityEngine
         }
     }
 
-    public struct Particle
+    internal struct Particle
     {
         public Vector3 position;
         public Vector3 velocity;
@@ -122,14 +117,12 @@ namespace UnityEngine
         public bool emit;
         public float minEnergy = 1, maxEnergy = 1;
         public float minEmission = 10, maxEmission = 10;
-        public float minSize = 0.1f, maxSize = 0.1f;
         public Vector3 worldVelocity;
         public Vector3 rndVelocity;
         readonly List<Particle> itsParticles = new List<Particle>();
         float itsEmissionDue;
 
         public int particleCount => itsParticles.Count;
-        public Particle[] particles => itsParticles.ToArray();
 
         /// <summary>Makes count particles at the object's position with worldVelocity plus a random spread.</summary>
         public void Emit(int count)
@@ -137,7 +130,7 @@ namespace UnityEngine
             for (var i = 0; i < count; i++)
                 Emit(transform.position,
                     worldVelocity + new Vector3(Random.Range(-rndVelocity.x, rndVelocity.x), Random.Range(-rndVelocity.y, rndVelocity.y), Random.Range(-rndVelocity.z, rndVelocity.z)),
-                    Random.Range(minSize, maxSize), Random.Range(minEnergy, maxEnergy), Color.white);
+                    0.1f, Random.Range(minEnergy, maxEnergy), Color.white);
         }
 
         public void Emit(Vector3 pos, Vector3 velocity, float size, float energy, Color color)
@@ -174,8 +167,8 @@ namespace UnityEngine
         internal override void CopySettings(Component source)
         {
             var s = (ParticleEmitter)source;
-            (emit, minEnergy, maxEnergy, minEmission, maxEmission, minSize, maxSize, worldVelocity, rndVelocity) =
-                (s.emit, s.minEnergy, s.maxEnergy, s.minEmission, s.maxEmission, s.minSize, s.maxSize, s.worldVelocity, s.rndVelocity);
+            (emit, minEnergy, maxEnergy, minEmission, maxEmission, worldVelocity, rndVelocity) =
+                (s.emit, s.minEnergy, s.maxEnergy, s.minEmission, s.maxEmission, s.worldVelocity, s.rndVelocity);
         }
     }
 

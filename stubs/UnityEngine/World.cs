@@ -275,7 +275,7 @@ namespace UnityEngine
         static void Each(string message)
         {
             foreach (var theBehaviour in Running())
-                if (theBehaviour.isStarted && theBehaviour.enabled && !theBehaviour.IsDead && theBehaviour.gameObject.activeInHierarchy)
+                if (theBehaviour.isStarted && !theBehaviour.IsDead && theBehaviour.gameObject.activeInHierarchy)
                     Invoke(theBehaviour, message);
         }
 
