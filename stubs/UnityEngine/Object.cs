@@ -85,7 +85,7 @@ namespace UnityEngine
             var theComponent = (Component)Activator.CreateInstance(type);
             theComponent.gameObject = this;
             components.Add(theComponent);
-            if (!isPrefab && !World.isLoading && activeInHierarchy) World.Wake(this);
+            if (!isPrefab && !World.isLoading && activeInHierarchy) World.Wake(theComponent);
             return theComponent;
         }
 

@@ -41,7 +41,7 @@ namespace UnityEngine
             isLoading = true;
             try { build(); }
             finally { isLoading = false; }
-            foreach (var theObject in LiveObjects().ToArray()) Wake(theObject);
+            foreach (var theObject in LiveObjects().Where(o => o.transform.parent is null).ToArray()) Wake(theObject);
         }
 
         /// <summary>Marks an object and its children as a prefab: a template that runs nothing and is not found.</summary>
@@ -73,21 +73,22 @@ namespace UnityEngine
         internal static void Wake(GameObject root)
         {
             foreach (var theObject in Hierarchy(root).Where(o => o.activeInHierarchy && !o.isPrefab).ToArray())
+                foreach (var theComponent in theObject.components.ToArray()) Wake(theComponent);
+        }
+
+        /// <summary>Awake (once) and OnEnable for a script; a stand-in component does its own part.</summary>
+        internal static void Wake(Component component)
+        {
+            if (component is MonoBehaviour theBehaviour)
             {
-                foreach (var theComponent in theObject.components.ToArray())
+                if (!theBehaviour.isAwake)
                 {
-                    if (theComponent is MonoBehaviour theBehaviour)
-                    {
-                        if (!theBehaviour.isAwake)
-                        {
-                            theBehaviour.isAwake = true;
-                            Invoke(theBehaviour, "Awake");
-                        }
-                        Invoke(theBehaviour, "OnEnable");
-                    }
-                    else if (theComponent is not Transform) theComponent.OnWake();
+                    theBehaviour.isAwake = true;
+                    Invoke(theBehaviour, "Awake");
                 }
+                Invoke(theBehaviour, "OnEnable");
             }
+            else if (component is not Transform) component.OnWake();
         }
 
         internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
