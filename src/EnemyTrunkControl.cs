@@ -74,9 +74,8 @@ public virtual void OnTriggerEnter( Collider other )
 		itsStatus = 0;
 	}	
 
-	// This destroys the parent rather than this object, so the call expects the trunk to have a
-	// parent.
-	Destroy( itsTransform.parent.gameObject );
+	// This destroys the parent, which takes the trunk with it; a trunk without one destroys itself.
+	Destroy( itsTransform.parent ? itsTransform.parent.gameObject : itsTransform.gameObject );
 }
 
 public virtual void OnDestroy()

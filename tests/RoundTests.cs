@@ -160,6 +160,11 @@ public class RoundTests : SceneTest
         Assert.True(theExplosion);
         Run("wait 0.4");
         Assert.False(theExplosion);
+
+        var theLoneTrunk = Spawn("Trunk", -10, -1.5f);
+        Assert.True(RunUntil(() => !theLoneTrunk, 0.5f));
+        Run("wait 0.1");
+        Assert.Equal("侵入：1", Drawn("侵入").content);
     }
 
     [Fact]
