@@ -52,5 +52,4 @@ public class BackdropMotor : MonoBehaviour
 	// to 0.25, giving 0.425.
 	itsUnitPlaneUtil.SetUV(new Rect(0, 0.55f - (Time.time / itsRepeatTime + itsOffset) % 1 * 0.5f, 1, 0.375f), 0);
 }
-public virtual void Main() {}
 }

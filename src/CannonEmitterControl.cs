@@ -198,5 +198,4 @@ public virtual void  ChangeGuiMatrix(Matrix4x4 theGuiMatrix)
 {
 	itsGuiMatrix = theGuiMatrix;
 }
-public virtual void Main() {}
 }

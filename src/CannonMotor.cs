@@ -53,6 +53,4 @@ public class CannonMotor : MonoBehaviour
 	{
 		Destroy(gameObject);
 	}
-
-	public virtual void Main() {}
 }

@@ -113,5 +113,4 @@ public class Enemy0mMotor : MonoBehaviour
 		//　ダミー
 		return -1;
 	}
-public virtual void Main() {}
 }

@@ -97,5 +97,4 @@ public class Enemy0sMotor : MonoBehaviour
 	{
 		//　ダミー
 	}
-public virtual void Main() {}
 }

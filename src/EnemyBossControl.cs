@@ -182,5 +182,4 @@ public class EnemyBossControl : MonoBehaviour
 		//　GameScoreCounterに消失を通知。
 		itsGameScoreCounter.EnemyDestroyd(itsLevel, itsTransform.position.y, itsStatus);
 	}
-public virtual void Main() {}
 }

@@ -153,5 +153,4 @@ public class EnemyLifeControl : MonoBehaviour
 		// Every exit is reported, including status 0.
 		itsGameScoreCounter.EnemyDestroyd(itsLevel, itsTransform.position.y, itsStatus);
 	}
-public virtual void Main() {}
 }

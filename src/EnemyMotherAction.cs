@@ -123,5 +123,4 @@ public class EnemyMotherAction : MonoBehaviour
 	// The spawner goes 1 s later, which also ends this coroutine.
 	Destroy(this.gameObject, 1);
 }
-public virtual void Main() {}
 }

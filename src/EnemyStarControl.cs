@@ -159,5 +159,4 @@ public class EnemyStarControl : MonoBehaviour
 			itsGameScoreCounter.EnemyDestroyd(itsLevel, itsTransform.position.y, itsStatus);
 		}
 	}
-public virtual void Main() {}
 }
