@@ -98,9 +98,9 @@ public class EnemyBossControl : MonoBehaviour
 	public virtual void Start()
 	{
 		//　本体相当物下方向、親付でオブジェクトを作る。
-		var theTrunk = (GameObject)Instantiate(itsTrunk,
-		                                       itsTransform.position + new Vector3(0, -0.4f, 0),
-		                                       Quaternion.identity);
+		var theTrunk = Instantiate(itsTrunk,
+		                           itsTransform.position + new Vector3(0, -0.4f, 0),
+		                           Quaternion.identity);
 		// Parenting makes the trunk follow the boss and be destroyed with it.
 		theTrunk.transform.parent = itsTransform;
 	}
