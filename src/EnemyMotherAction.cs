@@ -54,21 +54,21 @@ public class EnemyMotherAction : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Start()
 {
-	int thePeriodCounter = default(int);
-	int theLoopCounter = default(int);
+	int thePeriodCounter = 0;
+	int theLoopCounter = 0;
 
 	//　出現する敵を格納するための配列
 	GameObject[] theEnemy = new GameObject[4];
 
 	//　出現する敵のインデックス
-	int theEnemyIndex = default(int);
+	int theEnemyIndex = 0;
 
 	//　出現する敵の座標
-	Vector3 thePosition = default(Vector3);
+	Vector3 thePosition = new Vector3();
 
 	//　二体出現させる際の中央の座標、両者と中央までの距離
-	float theCenterX = default(float);
-	float theDifferenceX = default(float);
+	float theCenterX = 0;
+	float theDifferenceX = 0;
 
 
 	//　出現させる敵を配列にセット。
