@@ -85,7 +85,7 @@ public class EnemyMotherAction : MonoBehaviour
 
 
 	//　期間が1から4に続く間・・・
-	for (thePeriodCounter = 0; thePeriodCounter < 4; thePeriodCounter++)
+	for (thePeriodCounter = 0; thePeriodCounter < theEnemy.Length; thePeriodCounter++)
 	{
 		//　期間の残り時間の間・・・
 		for (theLoopCounter = 0; theLoopCounter < itsPeriodTime; theLoopCounter++)
