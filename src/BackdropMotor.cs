@@ -17,10 +17,10 @@ public class BackdropMotor : MonoBehaviour
 
 
 
-    /// <summary> // UnitPlane
-    /// itsUnitPlaneUtil - UnitPlaneUtil. 
+    /// <summary> // PlaneToSquare
+    /// itsPlaneToSquare - PlaneToSquare.
     /// </summary>
-    PlaneToSquare itsUnitPlaneUtil;
+    PlaneToSquare itsPlaneToSquare;
 
 
 
@@ -36,7 +36,7 @@ public class BackdropMotor : MonoBehaviour
     /// </summary>
     public virtual void  Start()
 {
-	itsUnitPlaneUtil = gameObject.GetComponent<PlaneToSquare>();
+	itsPlaneToSquare = gameObject.GetComponent<PlaneToSquare>();
 	// Random start phase in [0, 1] so several planes need not scroll in step.
 	itsOffset = UnityEngine.Random.Range(0, 1.0f);
 }
@@ -50,6 +50,6 @@ public class BackdropMotor : MonoBehaviour
 {
 	// The V origin sweeps from 0.55 down toward 0.05 once per itsRepeatTime; a phase of 1.25 wraps
 	// to 0.25, giving 0.425.
-	itsUnitPlaneUtil.SetUV(new Rect(0, 0.55f - (Time.time / itsRepeatTime + itsOffset) % 1 * 0.5f, 1, 0.375f), 0);
+	itsPlaneToSquare.SetUV(new Rect(0, 0.55f - (Time.time / itsRepeatTime + itsOffset) % 1 * 0.5f, 1, 0.375f), 0);
 }
 }
